@@ -11,7 +11,7 @@ public class ChangeSavePoint : MonoBehaviour
         if (collision.gameObject.CompareTag("Player"))
         {
             Saved.SetActive(true);
-            SavePos = transform;
+            SavePoint.SavePos = transform;
         }
     }
 }

@@ -10,6 +10,11 @@ public class LadderMovement : MonoBehaviour
 
     public Rigidbody2D rb;
 
+    void Start()
+    {
+        movement = GetComponent<Movement>();
+    }
+
     void Update()
     {
         vertical = Input.GetAxis("Vertical");

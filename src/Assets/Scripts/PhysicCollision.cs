@@ -67,8 +67,8 @@ public class PhysicCollision : MonoBehaviour
     void Win()
     {
         Debug.Log("Win");
-        int lastScore = PlayerPrefs.GetInt("AllCoin");
+        int lastScore = PlayerPrefs.GetInt("TotalCoin");
         lastScore += Coin;
-        PlayerPrefs.SetInt("AllCoin", lastScore);
+        PlayerPrefs.SetInt("TotalCoin", lastScore);
     }
 }
