@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -80,15 +81,7 @@ public class JobTests : Scene
     public void BrowseBuyEquipAndPlayWithASkin()
     {
         PlayerPrefs.SetInt("TotalCoin", 5);
-        PlayerShop shop = Make("Shop").AddComponent<PlayerShop>();
-        shop.totalCoin = shop.gameObject.AddComponent<TotalCoin>();
-        shop.Skins = new[] { Make("Skin0"), Make("Skin1"), Make("Skin2") };
-        shop.Characters = new[] { new Character { price = 0 }, new Character { price = 3 }, new Character { price = 10 } };
-        shop.equip = Make("Equip");
-        shop.equiped = Make("Equiped");
-        shop.iconPrice = Make("Price");
-        shop.priceIcon = Text();
-        shop.gameObject.SetActive(true);
+        PlayerShop shop = Shop();
         Engine.Frame();
 
         shop.PreviousSkin();
@@ -162,18 +155,6 @@ public class JobTests : Scene
         player.transform.position = new Vector3(6f, 0f);
         Engine.Frame();
         Assert.True(player.transform.position == Vector3.zero);
-    }
-
-    protected static PhysicCollision PlayerWithHearts()
-    {
-        GameObject body = Body("Player", 0f, 0f);
-        PhysicCollision player = body.AddComponent<PhysicCollision>();
-        player.Sprite = Make("Sprite");
-        player.Dead = Make("Dead");
-        player.Coin_Count = Text();
-        player.Hearts = new List<GameObject> { Make("Heart"), Make("Heart"), Make("Heart") };
-        body.SetActive(true);
-        return player;
     }
 
     [Fact]
@@ -345,5 +326,278 @@ public class JobTests : Scene
         Engine.Run(3.5f);
         Assert.True(trap.transform.position == new Vector3(0f, 5f));
         Assert.True(trap.GetComponent<Rigidbody2D>().isKinematic && trap.respawnPoint.gameObject.activeSelf);
+    }
+
+    static List<Vector3[]> Trace(int frames, params Transform[] targets)
+    {
+        var trace = new List<Vector3[]>();
+        for (int i = 0; i < frames; i++)
+        {
+            Engine.Frame();
+            trace.Add(targets.Select(t => t.position).ToArray());
+        }
+        return trace;
+    }
+
+    [Fact]
+    public void MovingPlatformsCarryThePlayer()
+    {
+        GameObject floor = Make("Floor", 0f, 0f);
+        X_PlatformMoving mover = floor.AddComponent<X_PlatformMoving>();
+        mover.objectCollider = Box(floor, 4f, 1f);
+        (mover.floors, mover.pointA, mover.pointB, mover.speed, mover.waitTime) = (floor.transform, Make("A").transform, Make("B", 5f).transform, 2f, 1f);
+        floor.SetActive(true);
+        AddPlayer hand = Box(Make("Top", 0f, 1f, parent: floor.transform), 4f, 1f, true).gameObject.AddComponent<AddPlayer>();
+        hand.x_PlatformMoving = mover;
+        hand.gameObject.SetActive(true);
+        GameObject player = Body("Player", 0f, 1f);
+        player.SetActive(true);
+        GameObject lift = Make("Lift", 20f, 0f);
+        Y_PlatformMoving up = lift.AddComponent<Y_PlatformMoving>();
+        up.objectCollider = Box(lift, 4f, 1f);
+        (up.objects, up.pointA, up.pointB, up.speed, up.player) = (lift.transform, Make("A").transform, Make("B", 0f, 3f).transform, 1f, Body("Rider", 20f, 1f).GetComponent<Rigidbody2D>());
+        up.player.gravityScale = 5f;
+        up.player.gameObject.SetActive(true);
+        lift.SetActive(true);
+
+        List<Vector3[]> floorTrace = Trace(200, floor.transform);
+
+        Assert.Equal(player.GetComponent<Rigidbody2D>(), mover.player);
+        Assert.InRange(player.transform.position.x - floor.transform.position.x, -0.1f, 0.1f);
+        Assert.InRange(floorTrace.Count(p => p[0].x >= 5f), 49, 52);
+        Assert.Equal(2f, lift.transform.position.y, 1);
+        Assert.InRange(up.player.position.y - lift.transform.position.y, 0.9f, 1.1f);
+
+        Transform a = Make("A").transform, b = Make("B", 2f, 2f).transform;
+        X_OstacleMoving xMover = Make("X").AddComponent<X_OstacleMoving>();
+        (xMover.floors, xMover.pointA, xMover.pointB, xMover.speed, xMover.waitTime) = (xMover.transform, a, b, 4f, 0.5f);
+        Y_OstacleMoving yMover = Make("Y").AddComponent<Y_OstacleMoving>();
+        (yMover.objects, yMover.pointA, yMover.pointB, yMover.speed, yMover.waitTime) = (yMover.transform, a, b, 4f, 0.5f);
+        MoveBetween2Point between = Make("Between").AddComponent<MoveBetween2Point>();
+        (between.PointA, between.PointB) = (a.gameObject, b.gameObject);
+        MovingObject turning = Make("Turning").AddComponent<MovingObject>();
+        (turning.startPoint, turning.endPoint) = (a, b);
+        MovingObj moved = Make("Moved").AddComponent<MovingObj>();
+        (moved.pointA, moved.pointB) = (a, Make("C", 1f, 0f).transform);
+        foreach (MonoBehaviour m in new MonoBehaviour[] { xMover, yMover, between, turning, moved })
+        {
+            m.gameObject.SetActive(true);
+        }
+        Input.PressKey(KeyCode.Space);
+        List<Vector3[]> trace = Trace(90, xMover.transform, yMover.transform, between.transform, turning.transform);
+        Assert.InRange(trace.Count(p => p[0].x >= 2f && p[1].y >= 2f), 25, 27);
+        Assert.True(trace.Last()[0].x <= 0f && trace.Last()[1].y <= 0f);
+        int atB = trace.FindIndex(p => p[2] == b.position);
+        Assert.True(atB > 0 && trace.Skip(atB).Any(p => p[2] == a.position));
+        Assert.Contains(trace, p => p[3] == b.position);
+        Assert.Equal(180f, turning.transform.rotation.eulerAngles.y, 1);
+        Assert.True(moved.transform.position == moved.pointB.position);
+    }
+
+    [Fact]
+    public void SpinningSwingingAndPulsingHazards()
+    {
+        SpikeRotate spike = Make("Spike").AddComponent<SpikeRotate>();
+        WheelRotation wheel = Make("Wheel").AddComponent<WheelRotation>();
+        circleTrap circle = Make("Circle").AddComponent<circleTrap>();
+        MoveAround orbit = Make("Orbit", 2f, 0f).AddComponent<MoveAround>();
+        orbit.Center = Make("Center");
+        Swing swing = Make("Swing").AddComponent<Swing>();
+        typeof(Swing).GetField("direction", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(swing, 1);
+        Zoom zoom = Make("Zoom").AddComponent<Zoom>();
+        foreach (MonoBehaviour m in new MonoBehaviour[] { spike, wheel, circle, orbit, swing, zoom })
+        {
+            m.gameObject.SetActive(true);
+        }
+
+        var scales = new List<float>();
+        for (int i = 0; i < 100; i++)
+        {
+            Engine.Frame();
+            scales.Add(zoom.transform.localScale.x);
+            if (i == 24)
+            {
+                Assert.Equal(45f, spike.transform.rotation.eulerAngles.z, 1);
+                Assert.Equal(235f, wheel.transform.rotation.eulerAngles.z, 1);
+                Assert.Equal(125f, circle.transform.rotation.eulerAngles.z, 1);
+                Assert.True(orbit.transform.position == Quaternion.Euler(0f, 0f, 100f) * new Vector3(2f, 0f));
+                Assert.Equal(30f * Mathf.Sin(1f), swing.transform.rotation.eulerAngles.z, 1);
+            }
+        }
+        Assert.Equal(1.15f, scales.Max(), 2);
+        Assert.Equal(0.9f, scales.Min(), 2);
+    }
+
+    [Fact]
+    public void GrowingTree()
+    {
+        GrowTree tree = Make("Tree").AddComponent<GrowTree>();
+        GrowTree early = Make("Tree", 20f, 0f).AddComponent<GrowTree>();
+        foreach (GrowTree t in new[] { tree, early })
+        {
+            Box(t.gameObject);
+            t.Obstacle = Make("Obstacle");
+            t.gameObject.SetActive(true);
+        }
+        ResetGrowTree reset = Trigger(40f, 0f).gameObject.AddComponent<ResetGrowTree>();
+        reset.growTree = tree.gameObject;
+        reset.gameObject.SetActive(true);
+        GameObject player = Body("Player", 0f, 1f), other = Body("Other", 20f, 1f);
+        player.SetActive(true);
+        other.SetActive(true);
+
+        Engine.Run(0.5f);
+        other.transform.position = new Vector3(30f, 1f);
+        Engine.Run(10f);
+        Assert.InRange(tree.transform.localScale.x, 10f, 10.06f);
+        Assert.True(tree.Obstacle.activeSelf);
+        Assert.InRange(early.transform.localScale.x, 1.4f, 1.6f);
+        Assert.False(early.Obstacle.activeSelf);
+        player.transform.position = new Vector3(40f, 0f);
+        Engine.Frame();
+        Assert.Equal(0.05f, tree.transform.localScale.x);
+        Assert.False(reset.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void HideShowAndTeleport()
+    {
+        HideObject hide = Trigger(0f, 0f).gameObject.AddComponent<HideObject>();
+        hide.HideThisObject = new[] { Make("Wall") };
+        ShowTorch torch = Trigger(5f, 0f).gameObject.AddComponent<ShowTorch>();
+        torch.Torch = Make("Torch");
+        torch.Torch.SetActive(true);
+        Teleport teleport = Trigger(10f, 0f).gameObject.AddComponent<Teleport>();
+        teleport.Target = Make("Target", 50f, 5f);
+        foreach (MonoBehaviour m in new MonoBehaviour[] { hide, torch, teleport })
+        {
+            m.gameObject.SetActive(true);
+        }
+        GameObject player = Body("Player", 20f, 0f);
+        player.SetActive(true);
+
+        Engine.Frame();
+        Assert.True(hide.HideThisObject[0].activeSelf && !torch.Torch.activeSelf);
+        foreach (float x in new[] { 0f, 5f, 10f })
+        {
+            player.transform.position = new Vector3(x, 0f);
+            Engine.Frame();
+        }
+        Assert.True(!hide.HideThisObject[0].activeSelf && torch.Torch.activeSelf);
+        Engine.Run(0.9f);
+        Assert.True(player.transform.position == new Vector3(10f, 0f));
+        Engine.Run(0.1f);
+        Assert.True(player.transform.position == new Vector3(50f, 5f));
+    }
+
+    [Fact]
+    public void HingedProps()
+    {
+        PropsReset prop = Make("Prop").AddComponent<PropsReset>();
+        Box(prop.gameObject);
+        HingeJoint2D hinge = prop.gameObject.AddComponent<HingeJoint2D>();
+        (hinge.useLimits, hinge.useMotor, hinge.motor) = (true, true, new JointMotor2D { motorSpeed = 100f });
+        prop.gameObject.SetActive(true);
+        Body("Player", 0f, 1f).SetActive(true);
+
+        Engine.Frame();
+        Assert.False(hinge.useLimits);
+        Engine.Run(4.9f);
+        Assert.True(hinge.useMotor);
+        Engine.Run(0.1f);
+        Assert.True(hinge.useLimits && !hinge.useMotor && hinge.motor.motorSpeed == 0f);
+    }
+
+    [Fact]
+    public void Winning()
+    {
+        WinGame win = Trigger(0f, 0f).gameObject.AddComponent<WinGame>();
+        (win.WinPanel, win.CoinPanel) = (Make("WinPanel"), Make("CoinPanel"));
+        win.CoinPanel.SetActive(true);
+        win.gameObject.SetActive(true);
+        Body("Player", 0f, 0f).SetActive(true);
+
+        Engine.Frame();
+        Assert.True(win.WinPanel.activeSelf && !win.CoinPanel.activeSelf);
+        Assert.Equal(0f, Time.timeScale);
+    }
+
+    [Fact]
+    public void MenusAndPause()
+    {
+        Mainmenu menu = Make("Menu").AddComponent<Mainmenu>();
+        GameController game = menu.gameObject.AddComponent<GameController>();
+        menu.gameObject.SetActive(true);
+
+        menu.PlayGame();
+        Assert.Equal("Level", Engine.LoadedScene);
+        var buttons = new Dictionary<string, System.Action> { ["Level1"] = game.Level1, ["Level2"] = game.Level2, ["Level3"] = game.Level3, ["OpenChest"] = game.Chest, ["GiaoDien"] = game.MainMenu };
+        foreach (var button in buttons)
+        {
+            Time.timeScale = 0f;
+            button.Value();
+            Assert.Equal(button.Key, Engine.LoadedScene);
+            Assert.Equal(1f, Time.timeScale);
+        }
+        game.Pause();
+        Assert.Equal(0f, Time.timeScale);
+        game.Continue();
+        Assert.Equal(1f, Time.timeScale);
+        Make("Pause").AddComponent<Pause>().gameObject.SetActive(true);
+        Input.PressKey(KeyCode.P);
+        Engine.Frame();
+        Assert.Equal(0f, Time.timeScale);
+        Input.PressKey(KeyCode.P);
+        Engine.Frame();
+        Assert.Equal(1f, Time.timeScale);
+        game.Quit();
+        Assert.True(Engine.HasQuit);
+    }
+
+    [Fact]
+    public void DailyChest()
+    {
+        Timer chest = Chest();
+        Engine.Frame();
+        Assert.Equal("07:59:59", chest.TimeText.text);
+        Assert.False(chest.OpenButton.activeSelf);
+        Application.Quit();
+        Assert.Equal(28799.98f, PlayerPrefs.GetFloat("SavedTime"), 1);
+
+        PlayerPrefs.SetString("SavedSystemTime", System.DateTime.Now.AddHours(-8).ToString("o"));
+        Engine.Reset();
+        PlayerPrefs.SetInt("TotalCoin", 5);
+        chest = Chest();
+        Engine.Frame();
+        Assert.Equal("00:00:00", chest.TimeText.text);
+        Assert.True(chest.OpenButton.activeSelf);
+        chest.RanDomCoin();
+        Assert.InRange(PlayerPrefs.GetInt("TotalCoin"), 15, 44);
+        Assert.Equal(PlayerPrefs.GetInt("TotalCoin") - 5 + " Coins", chest.RandomCoinText.text);
+        chest.ResetTime();
+        Engine.Frame();
+        Assert.Equal("07:59:59", chest.TimeText.text);
+        chest.ShowPanelAfterDelay();
+        Engine.Run(2.2f);
+        Assert.True(chest.Panel.activeSelf);
+        chest.HidePanel();
+        Assert.False(chest.Panel.activeSelf);
+    }
+
+    [Fact]
+    public void MovingBackgroundAndRainbowText()
+    {
+        MoveBackground background = Make("Background").AddComponent<MoveBackground>();
+        (background.speed, background.PontoDeDestino, background.PontoOriginal) = (-2f, -1f, 1f);
+        background.gameObject.SetActive(true);
+        ChangeTextColor title = Make("Title").AddComponent<ChangeTextColor>();
+        title.text = Text();
+        title.gameObject.SetActive(true);
+
+        List<Vector3[]> trace = Trace(250, background.transform);
+        Assert.InRange(trace.Min(p => p[0].x), -1f, -0.95f);
+        Assert.InRange(trace.Max(p => p[0].x), 0.95f, 1f);
+        Color color = title.text.color;
+        Assert.True(color.r < 0.01f && color.g > 0.99f && color.b > 0.99f);
     }
 }

@@ -73,4 +73,44 @@ public abstract class Scene : IDisposable
     }
 
     protected static TMPro.TextMeshProUGUI Text() => Make("Text").AddComponent<TMPro.TextMeshProUGUI>();
+
+    protected static PlayerShop Shop()
+    {
+        PlayerShop shop = Make("Shop").AddComponent<PlayerShop>();
+        shop.totalCoin = shop.gameObject.AddComponent<TotalCoin>();
+        shop.Skins = new[] { Make("Skin0"), Make("Skin1"), Make("Skin2") };
+        shop.Characters = new[] { new Character { price = 0 }, new Character { price = 3 }, new Character { price = 10 } };
+        shop.equip = Make("Equip");
+        shop.equiped = Make("Equiped");
+        shop.iconPrice = Make("Price");
+        shop.priceIcon = Text();
+        shop.gameObject.SetActive(true);
+        return shop;
+    }
+
+    protected static PhysicCollision PlayerWithHearts()
+    {
+        GameObject body = Body("Player", 0f, 0f);
+        PhysicCollision player = body.AddComponent<PhysicCollision>();
+        player.Sprite = Make("Sprite", parent: body.transform);
+        player.Sprite.SetActive(true);
+        player.Dead = Make("Dead", parent: body.transform);
+        player.Coin_Count = Text();
+        player.Hearts = new System.Collections.Generic.List<GameObject> { Make("Heart"), Make("Heart"), Make("Heart") };
+        body.SetActive(true);
+        return player;
+    }
+
+    protected static Timer Chest()
+    {
+        GameObject go = Make("Chest");
+        Timer chest = go.AddComponent<Timer>();
+        chest.Coin = go.AddComponent<TotalCoin>();
+        chest.Panel = Make("Panel");
+        chest.TimeText = Text();
+        chest.OpenButton = Make("Open");
+        chest.RandomCoinText = Text();
+        go.SetActive(true);
+        return chest;
+    }
 }
