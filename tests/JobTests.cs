@@ -236,6 +236,9 @@ public class JobTests : Scene
         arrow.CheckPoint = checkPoint;
         arrow.gameObject.SetActive(true);
         Trigger(10f, 10f, "StopPos").gameObject.SetActive(true);
+        ArrowController quick = Make("Arrow", 0f, 15f).AddComponent<ArrowController>();
+        (quick.Target, quick.CheckPoint) = (Make("Target", 3f, 15f), checkPoint);
+        quick.gameObject.SetActive(true);
         Spawn spawn = Make("Spawn", 0f, 20f).AddComponent<Spawn>();
         spawn.obstacle = Make("Rock");
         spawn.spawnDelay = 0.5f;
@@ -253,6 +256,7 @@ public class JobTests : Scene
         Engine.Run(1.1f);
         Assert.Null(arrow.GetComponent<ArrowController>());
         Assert.InRange(arrow.transform.position.x, 9f, 10f);
+        Assert.False(quick.gameObject.activeSelf);
         Assert.Equal(3, Engine.Objects.Count(o => o.name == "Rock(Clone)"));
         Assert.Equal(-6.5f, fire.transform.position.x, 1);
         Engine.Run(13f);
