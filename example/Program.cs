@@ -78,16 +78,21 @@ static class Program
         }
 
         GameObject player = GameObject.FindWithTag("Player");
-        bool sentBack = false;
+        bool sentBack = false, jumped = false;
         float lastX = 0f;
         Input.SetAxis("Horizontal", 1f);
         for (int frame = 1; frame <= 1500 && Time.timeScale > 0f; frame++)
         {
             float x = player.transform.position.x;
-            sentBack |= x < lastX - 1f;
-            lastX = x;
-            if (sentBack && x > 12f && x < 12.1f)
+            if (x < lastX - 1f)
             {
+                sentBack = true;
+                Console.WriteLine($"Brought back to the flag at {player.transform.position}");
+            }
+            lastX = x;
+            if (sentBack && !jumped && x > 12f)
+            {
+                jumped = true;
                 Console.WriteLine("Jump!");
                 Input.PressKey(KeyCode.Space);
             }
