@@ -56,14 +56,15 @@ namespace UnityEngine
             {
                 return;
             }
-            List<MonoBehaviour> before = Engine.Behaviours(this);
-            activeSelf = value;
             if (value)
             {
+                activeSelf = true;
                 Engine.Behaviours(this).ForEach(Engine.Wake);
             }
             else
             {
+                List<MonoBehaviour> before = Engine.Behaviours(this);
+                activeSelf = false;
                 before.ForEach(Engine.Sleep);
             }
         }
@@ -336,14 +337,11 @@ namespace UnityEngine
         }
 
         // The active behaviours under an object, or in the whole world.
-        internal static List<MonoBehaviour> Behaviours(GameObject root)
-        {
-            return root == null ? Live<MonoBehaviour>() : Subtree(root).Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
-        }
+        internal static List<MonoBehaviour> Behaviours(GameObject root) => Live<MonoBehaviour>(root == null ? objects : Subtree(root));
 
         static IEnumerable<GameObject> Subtree(GameObject root) => new[] { root }.Concat(root.transform.children.SelectMany(c => Subtree(c.gameObject)));
 
-        internal static List<T> Live<T>() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
+        internal static List<T> Live<T>(IEnumerable<GameObject> among = null) => (among ?? objects).Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
 
         internal static void Call(MonoBehaviour b, string message, object argument = null)
         {
@@ -435,7 +433,7 @@ namespace UnityEngine
             {
                 if (component is MonoBehaviour b && component.gameObject.activeInHierarchy)
                 {
-                    Call(b, "OnDisable");
+                    Sleep(b);
                 }
                 component.gameObject.components.Remove(component);
                 component.destroyed = true;
