@@ -133,7 +133,7 @@ public class JobTests : Scene
     public void HeartsThornsAndCoins()
     {
         PlayerPrefs.SetInt("TotalCoin", 7);
-        Trigger(0f, 0f, "SavePoint").gameObject.SetActive(true);
+        Trigger(12f, 0f, "SavePoint").gameObject.SetActive(true);
         GameObject coin = Trigger(3f, 0f, "Coin").gameObject;
         coin.SetActive(true);
         Trigger(6f, 0f, "Thorns").gameObject.SetActive(true);
@@ -142,7 +142,7 @@ public class JobTests : Scene
 
         Engine.Frame();
         Assert.Equal("0", player.Coin_Count.text);
-        foreach (float x in new[] { 3f, 6f, 9f })
+        foreach (float x in new[] { 3f, 6f, 9f, 12f })
         {
             player.transform.position = new Vector3(x, 0f);
             Engine.Frame();
@@ -154,7 +154,7 @@ public class JobTests : Scene
         Assert.Equal(8, PlayerPrefs.GetInt("TotalCoin"));
         player.transform.position = new Vector3(6f, 0f);
         Engine.Frame();
-        Assert.True(player.transform.position == Vector3.zero);
+        Assert.True(player.transform.position == new Vector3(12f, 0f));
     }
 
     [Fact]
@@ -174,6 +174,10 @@ public class JobTests : Scene
         death.Die = Make("Die", parent: player.transform);
         player.SetActive(true);
 
+        player.transform.position = new Vector3(15f, 0f);
+        Engine.Run(1.1f);
+        Assert.True(player.transform.position == new Vector3(15f, 0f));
+        Assert.True(death.Sprite.activeSelf && !death.Die.activeSelf);
         player.transform.position = new Vector3(5f, 0f);
         Engine.Frame();
         Assert.True(flag.Saved.activeInHierarchy);
@@ -371,6 +375,10 @@ public class JobTests : Scene
         Assert.InRange(floorTrace.Count(p => p[0].x >= 5f), 49, 52);
         Assert.Equal(2f, lift.transform.position.y, 1);
         Assert.InRange(up.player.position.y - lift.transform.position.y, 0.9f, 1.1f);
+        up.waitTime = 1f;
+        Engine.Run(2.1f);
+        up.speed = 10f;
+        Assert.All(Trace(25, up.player.transform, lift.transform), p => Assert.InRange(p[0].y - p[1].y, 0.9f, 1.1f));
 
         Transform a = Make("A").transform, b = Make("B", 2f, 2f).transform;
         X_OstacleMoving xMover = Make("X").AddComponent<X_OstacleMoving>();

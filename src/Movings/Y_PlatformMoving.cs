@@ -18,6 +18,7 @@ public class Y_PlatformMoving : MonoBehaviour
         if (wait > 0)
         {
             wait -= Time.deltaTime;
+            return;
         }
 
         else if (movingToB)

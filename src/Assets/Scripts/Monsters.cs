@@ -33,7 +33,10 @@ public class Monsters : MonoBehaviour
     {
         if (collision.gameObject.CompareTag("Player"))
         {
-            player.transform.position = SavePoint.SavePos.position;
+            if (SavePoint.SavePos != null)
+            {
+                player.transform.position = SavePoint.SavePos.position;
+            }
         }
     }
 }

@@ -51,7 +51,10 @@ public class ObstaclesController : MonoBehaviour
         if(collision.gameObject.CompareTag("Player"))
         {
             Debug.Log("Dead");
-            Player.transform.position = global::SavePoint.SavePos.position;
+            if (global::SavePoint.SavePos != null)
+            {
+                Player.transform.position = global::SavePoint.SavePos.position;
+            }
         }
     }
 }

@@ -39,7 +39,7 @@ public class PhysicCollision : MonoBehaviour
                 Sprite.SetActive(false);
                 Delay();
             }
-            else
+            else if (SavePos != null)
             {
                 gameObject.transform.position = SavePos.position;
             }

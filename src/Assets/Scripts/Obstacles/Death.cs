@@ -23,7 +23,10 @@ public class Death : MonoBehaviour
 
     void ReturnPos()
     {
-        transform.position = SavePoint.SavePos.position;
+        if (SavePoint.SavePos != null)
+        {
+            transform.position = SavePoint.SavePos.position;
+        }
         Sprite.SetActive(true);
         Die.SetActive(false);
     }
