@@ -20,10 +20,10 @@ public class SpikeReset : MonoBehaviour
 
     void Reset()
     {
-        Rigidbody2D dge = GetComponent<Rigidbody2D>();
-        if (dge != null)
+        Rigidbody2D rb = GetComponent<Rigidbody2D>();
+        if (rb != null)
         {
-            Destroy(dge);
+            Destroy(rb);
         }
         transform.position = FirstObjectPosition;
     }
