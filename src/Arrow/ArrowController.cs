@@ -30,7 +30,7 @@ public class ArrowController : MonoBehaviour
         if(other.gameObject.CompareTag("StopPos"))
         {
             Debug.Log("Stop");
-            Destroy(GetComponent<ArrowController>());
+            Destroy(this);
         }
     }
 }

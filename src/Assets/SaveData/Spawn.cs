@@ -15,7 +15,7 @@ public class Spawn : MonoBehaviour
             Time.time >= spawnTime)
         {
             spawnTime = Time.time + spawnDelay;
-            Instantiate(obstacle, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+            Instantiate(obstacle, transform.position, Quaternion.identity);
         }
     }
 }

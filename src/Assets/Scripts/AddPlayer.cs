@@ -18,7 +18,7 @@ public class AddPlayer : MonoBehaviour
         if(other.gameObject.tag == "Player")
         {
             Rigidbody2D playerRigidbody = other.GetComponent<Rigidbody2D>();
-            x_PlatformMoving.GetComponent<X_PlatformMoving>().player = playerRigidbody;
+            x_PlatformMoving.player = playerRigidbody;
             Debug.Log("Player added to X_PlatformMoving");
         }
     }

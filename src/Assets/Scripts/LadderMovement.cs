@@ -29,7 +29,7 @@ public class LadderMovement : MonoBehaviour
         {
             rb.gravityScale = 0f;
             rb.velocity = new Vector2(rb.velocity.x, vertical * speed);
-            movement.GetComponent<Movement>().Sprite.transform.rotation = Quaternion.Euler(0,0,0);
+            movement.Sprite.rotation = Quaternion.Euler(0,0,0);
         }
         else
         {

@@ -58,7 +58,7 @@ public class Movement : MonoBehaviour
     {
         if (LayerMask.LayerToName(collision.gameObject.layer) == "Ground")
         {
-            Sprite.transform.rotation = collision.transform.rotation;     
+            Sprite.rotation = collision.transform.rotation;     
         }
 
     }

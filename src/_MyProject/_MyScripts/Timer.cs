@@ -43,7 +43,7 @@ public class Timer : MonoBehaviour
 
         TimeText.text = string.Format("{0:00}:{1:00}:{2:00}", hours, minutes, seconds);
 
-        allcoin = Coin.GetComponent<TotalCoin>().totalCoin;
+        allcoin = Coin.totalCoin;
     }
 
     void OnApplicationQuit()
@@ -92,7 +92,7 @@ public class Timer : MonoBehaviour
     {
         int randomCoin = Random.Range(10, 40);
         RandomCoinText.text = string.Format("{0} Coins", randomCoin);
-        Coin.GetComponent<TotalCoin>().totalCoin += randomCoin;
-        Coin.GetComponent<TotalCoin>().SaveCoin();
+        Coin.totalCoin += randomCoin;
+        Coin.SaveCoin();
     }
 }
